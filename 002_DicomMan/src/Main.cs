@@ -184,7 +184,7 @@ namespace DicomMan
                         // Parsing stops at PixelData, so the dataset holds only the header
                         // elements. storeToFile relies on the parser having stopped there so it
                         // can copy the remainder byte for byte.
-                        m_parser.ParseDcmFile(fileFormat, org.dicomcs.data.Tag.PixelData);
+                        m_parser.ParseDcmFile(fileFormat, org.dicomcs.data.Tags.PixelData);
                     }
                     catch (StackOverflowException so) // Detect file corruption
                     {
@@ -677,7 +677,7 @@ namespace DicomMan
         {
             string tagValue = string.Empty;
             ByteBuffer buf = elm.GetByteBuffer();
-            string val1 = StringUtils.PromptValue(elm.vr(), buf, 64);
+            tagValue = StringUtils.PromptValue(elm.vr(), buf, 64);
             return tagValue;
         }
 
@@ -704,7 +704,7 @@ namespace DicomMan
             try 
             {
                 ds.WriteFile(oStream, encParam);
-                if (parser.ReadTag == org.dicomcs.data.Tag.PixelData) 
+                if (parser.ReadTag == org.dicomcs.data.Tags.PixelData) 
                 {
                     ds.WriteHeader(oStream, encParam,
                         parser.ReadTag, parser.ReadVR, parser.ReadLength);
@@ -764,6 +764,7 @@ namespace DicomMan
                         // to be overwritten by the output stream.
                         m_ins = new BufferedStream(new FileStream(m_fileName + ".bak", FileMode.Open, FileAccess.ReadWrite));
                         m_parser = new DcmParser(m_ins);
+                        m_parser.ParseDcmFile(m_parser.DetectFileFormat(), org.dicomcs.data.Tags.PixelData);
                         FileInfo fi = new FileInfo(m_fileName);
                         storeToFile(m_parser, m_dataSet, fi, DcmDecodeParam.EVR_LE);
                         toolStripButton1.Enabled = false;
@@ -902,7 +903,7 @@ namespace DicomMan
             }
             // The report is opened only after the writer is closed, so Explorer sees the complete
             // file.
-            System.Diagnostics.Process.Start("explorer", file);
+            System.Diagnostics.Process.Start("explorer", "\"" + file + "\"");
         }
 
     }
