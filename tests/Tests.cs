@@ -141,13 +141,19 @@ namespace DicomMan.Tests
         }
 
         [Fact]
-        public void MainReportsTheLastGoodTagOfACorruptedFile()
+        public void MainReportsCorruptedFilesAndPassesOverOthers()
         {
             Main main = null;
             List<string> boxes = Answering(DialogResult.OK, () => main = Load(Sample("corrupt.dcm")));
 
             Assert.Equal(new[] { "DICOM File Corruption !: Last Good Tag Before Corrupted Tag: (0010,0010)" }, boxes);
             Assert.EndsWith("(0010,0010)", ((DataTable)Grid(main).DataSource).Rows.Cast<DataRow>().Last()["Tag"].ToString());
+            main.Close();
+
+            boxes = Answering(DialogResult.OK, () => main = Load(Sample("notdicom.dcm")));
+
+            Assert.Empty(boxes);
+            Assert.Null(Grid(main).DataSource);
             main.Close();
         }
 

@@ -9,7 +9,7 @@ namespace org.dicomcs.data
     {
         public const int PixelData = 0x7FE00010;
 
-        private const string Dictionary = @"
+        private const string Table = @"
 00020000 UL File Meta Information Group Length
 00020001 OB File Meta Information Version
 00020002 UI Media Storage SOP Class UID
@@ -107,7 +107,7 @@ namespace org.dicomcs.data
 
         static Tags()
         {
-            foreach (string line in Dictionary.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string line in Table.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
                 s_entries[Convert.ToInt32(line.Substring(0, 8), 16)] = line.Trim().Substring(9);
         }
 
