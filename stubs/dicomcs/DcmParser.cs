@@ -82,9 +82,7 @@ namespace org.dicomcs.data
         {
             long start = m_ins.Position;
             byte[] b = new byte[132];
-            int n = 0, r;
-            while (n < b.Length && (r = m_ins.Read(b, n, b.Length - n)) > 0)
-                n += r;
+            int n = ReadFully(b);
             m_ins.Position = start;
             if (n == b.Length && Encoding.ASCII.GetString(b, 128, 4) == "DICM")
                 return new FileFormat(true, true);
@@ -205,13 +203,19 @@ namespace org.dicomcs.data
             if (length < 0 || m_ins.CanSeek && length > m_ins.Length - m_ins.Position)
                 throw new EndOfStreamException();
             byte[] b = new byte[length];
-            int n = 0, r;
-            while (n < length && (r = m_ins.Read(b, n, length - n)) > 0)
-                n += r;
-            if (n < length)
+            if (ReadFully(b) < length)
                 throw new EndOfStreamException();
             m_position += length;
             return b;
+        }
+
+        /// <summary>Fills b from the stream as far as it goes; returns how many bytes were read.</summary>
+        private int ReadFully(byte[] b)
+        {
+            int n = 0, r;
+            while (n < b.Length && (r = m_ins.Read(b, n, b.Length - n)) > 0)
+                n += r;
+            return n;
         }
     }
 }
