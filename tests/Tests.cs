@@ -128,7 +128,10 @@ namespace DicomMan.Tests
         [Fact]
         public void MainShowsMetaDatasetAndSequenceRows()
         {
-            Main main = Load(Sample("nm_evr.dcm"));
+            string file = Sample("nm_evr.dcm");
+            Main main = null;
+            using (File.OpenRead(file)) // another reader lets the file be read, not written
+                Assert.Empty(Answering(DialogResult.OK, () => main = Load(file)));
 
             Assert.Equal("UI|1.2.840.10008.1.2.1", Row(main, "(0002,0010)")["Type"] + "|" + Row(main, "(0002,0010)")["Value"]);
             Assert.Equal(" Patient's Name|PN|Doe^Jane", string.Join("|", Row(main, "(0010,0010)").ItemArray.Skip(1)));
@@ -154,6 +157,7 @@ namespace DicomMan.Tests
 
             Assert.Empty(boxes);
             Assert.Null(Grid(main).DataSource);
+            main.findInDGV("Doe", false, false, false);
             main.Close();
         }
 
@@ -204,6 +208,7 @@ namespace DicomMan.Tests
             Main main = Load(file);
             Edit(main, "(0010,0010)", "Smith^John");
             Edit(main, "(0028,0010)", "8");
+            main.LoadDICOM(Sample("notdicom.dcm")); // fails to load, so the edited file stays loaded
 
             List<string> boxes = Answering(DialogResult.Yes, () => Call(main, "toolStripButton1_Click_1", null, EventArgs.Empty));
             main.Close();
@@ -239,6 +244,7 @@ namespace DicomMan.Tests
             string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
             Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             Main main = Load(Sample("nm_evr.dcm"));
+            Edit(main, "(0008,0060)", "");
 
             Call(main, "saveAsText_Click", null, EventArgs.Empty);
             main.Close();
@@ -246,6 +252,7 @@ namespace DicomMan.Tests
             string report = File.ReadAllText(Path.GetDirectoryName(Application.ExecutablePath) + "\\DICOMText\\nm_evr.dcm.txt");
             Assert.Matches(@"\(0010,0010\) +Patient's Name +PN +\|Doe\^Jane\|", report);
             Assert.Contains("<Sequence: Item 101  (0054,0012)>", report);
+            Assert.Matches(@"Modality +CS\s+\(0008,0070\)", report);
         }
     }
 }

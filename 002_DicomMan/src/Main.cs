@@ -169,16 +169,15 @@ namespace DicomMan
             
             try
             {
-                m_fileName = file.FullName;
-                // The file is opened for reading and writing, so it stays locked until the finally
-                // block below closes it.
-                m_ins = new BufferedStream(new FileStream(file.FullName, FileMode.Open, FileAccess.ReadWrite));
+                // The file is opened for reading only, so read-only files load too. It stays open
+                // until the finally block below closes it.
+                m_ins = new BufferedStream(new FileStream(file.FullName, FileMode.Open, FileAccess.Read));
                 m_parser = new DcmParser(m_ins);
                 FileFormat fileFormat = m_parser.DetectFileFormat();
                 if (fileFormat != null)
                 {
-                    m_dataSet = new org.dicomcs.data.Dataset();
-                    m_parser.DcmHandler = m_dataSet.DcmHandler;
+                    org.dicomcs.data.Dataset dataSet = new org.dicomcs.data.Dataset();
+                    m_parser.DcmHandler = dataSet.DcmHandler;
                     try
                     {
                         // Parsing stops at PixelData, so the dataset holds only the header
@@ -194,6 +193,10 @@ namespace DicomMan
                         System.Console.WriteLine(so.StackTrace);
                         errTagIns = hex;
                     }
+                    // The file and its dataset replace the loaded ones only once it has parsed, so a
+                    // file that fails to load leaves the loaded one to be saved.
+                    m_dataSet = dataSet;
+                    m_fileName = file.FullName;
                     
                     System.Data.DataColumn dcTag = new System.Data.DataColumn();
                     dcTag.ColumnName = "Tag";
@@ -229,7 +232,7 @@ namespace DicomMan
                         }
                         elm1 = currTag;
                         currentLine++;
-                        if (currErrTag.Equals(errTagIns))
+                        if (currErrTag.ToLower().Contains(errTagIns.ToLower()))
                             errorLine = currentLine;
                         // The key is the displayed Tag text, lower-cased and trimmed.
                         // dataGridView1_CellEndEdit rebuilds the same key from the Tag cell, so
@@ -475,9 +478,10 @@ namespace DicomMan
             int count = 0;
             int size = 0;
             int firstFound = -1;
-            // Whitespace-only search text returns silently, with no "No match" message.
+            // Whitespace-only search text, or no file loaded, returns silently, with no "No match"
+            // message.
             text = text.Trim();
-            if (text == string.Empty)
+            if (text == string.Empty || dt == null)
                 return;
 
             foreach (System.Data.DataRow dr in dt.Rows)
@@ -844,6 +848,10 @@ namespace DicomMan
 
                 foreach (DataGridViewRow row in dataGridView1.Rows)
                 {
+                    // The value and its extra values are the row's own, so a row without a value
+                    // prints none of the row before it.
+                    value = string.Empty;
+                    values = new string[0];
                     if (row.Cells[0].Value != null)
                         tag = row.Cells[0].Value.ToString();
                     if (row.Cells[3].Value != null)
