@@ -210,7 +210,7 @@ namespace DicomMan.Tests
             Edit(main, "(0028,0010)", "8");
             main.LoadDICOM(Sample("notdicom.dcm")); // fails to load, so the edited file stays loaded
 
-            List<string> boxes = Answering(DialogResult.Yes, () => Call(main, "toolStripButton1_Click_1", null, EventArgs.Empty));
+            List<string> boxes = Answering(DialogResult.Yes, () => Call(main, "saveToolStripButton_Click", null, EventArgs.Empty));
             main.Close();
 
             Assert.Equal(2, boxes.Count);

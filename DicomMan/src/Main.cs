@@ -142,7 +142,7 @@ namespace DicomMan
         {
             toolStripStatusLabel1.Text = "File Path: " + Path.GetDirectoryName(fileName) + ", Name: " + Path.GetFileName(fileName) ;
             searchToolStripButton.Enabled = true;
-            undoToolStripMenuItem.Enabled = true;
+            findToolStripMenuItem.Enabled = true;
             saveAsText.Enabled = true;
             // Any failure is reported as a non-DICOM file. The toolbar items above are already
             // enabled even when loading fails.
@@ -464,7 +464,7 @@ namespace DicomMan
             }
         }
 
-        private void saveToolStripButton_Click(object sender, EventArgs e)
+        private void searchToolStripButton_Click(object sender, EventArgs e)
         {
             Searchitems si = new Searchitems(this.ClientRectangle, this.Location);
             si.ShowDialog();
@@ -509,10 +509,10 @@ namespace DicomMan
                 MessageBox.Show("No match found", "Search For Text", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
-        private void undoToolStripMenuItem_Click(object sender, EventArgs e)
+        private void findToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The Find menu item opens the same search dialog as the toolbar button.
-            saveToolStripButton_Click(sender, null);
+            searchToolStripButton_Click(sender, null);
         }
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
@@ -540,7 +540,7 @@ namespace DicomMan
             about.Show();
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void toolStripFindInFilesBtn_Click(object sender, EventArgs e)
         {
             SearchFiles sf = new SearchFiles(this.ClientRectangle, Location);
             if(!this.IsDisposed)
@@ -584,7 +584,7 @@ namespace DicomMan
                 if (currDR.RowState == System.Data.DataRowState.Modified ||
                     currDR.RowState == System.Data.DataRowState.Added)
                 {
-                    toolStripButton1.Enabled = true;
+                    saveToolStripButton.Enabled = true;
                     saveAsText.Enabled = true;
                     saveToolStripMenuItem.Enabled = true;
                     string temp = currDR["Tag"].ToString();
@@ -737,7 +737,7 @@ namespace DicomMan
             }
         }
 
-        private void toolStripButton1_Click_1(object sender, EventArgs e)
+        private void saveToolStripButton_Click(object sender, EventArgs e)
         {
             string backupPath = Application.StartupPath;
             // The backup folder sits at the root of the drive the program runs from. For a program
@@ -771,7 +771,7 @@ namespace DicomMan
                         m_parser.ParseDcmFile(m_parser.DetectFileFormat(), org.dicomcs.data.Tags.PixelData);
                         FileInfo fi = new FileInfo(m_fileName);
                         storeToFile(m_parser, m_dataSet, fi, DcmDecodeParam.EVR_LE);
-                        toolStripButton1.Enabled = false;
+                        saveToolStripButton.Enabled = false;
                         saveToolStripMenuItem.Enabled = false;
                        
                         MessageBox.Show("Updates were save in file: " + m_fileName + "\n\nBackup file: "+m_fileName+".bak" + "\nAnd\n" + backFileName, "Save Updates", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -788,7 +788,7 @@ namespace DicomMan
 
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            toolStripButton1_Click_1(sender, e);
+            saveToolStripButton_Click(sender, e);
         }
 
         private void saveAsText_Click(object sender, EventArgs e)
