@@ -27,13 +27,13 @@ namespace test.dicomcs.data
         public static void Load(FileInfo file)
         {
 
-            Stream @is = null;
+            Stream ins = null;
             DcmParser dcmParser = null;
             Dataset ds = null;
             try
             {
-                @is = new BufferedStream(new FileStream(file.FullName, FileMode.Open, FileAccess.Read));
-                dcmParser = new DcmParser(@is);
+                ins = new BufferedStream(new FileStream(file.FullName, FileMode.Open, FileAccess.Read));
+                dcmParser = new DcmParser(ins);
                 FileFormat fileFormat = dcmParser.DetectFileFormat();
 
                 if (fileFormat != null)
@@ -73,11 +73,11 @@ namespace test.dicomcs.data
             }
             finally
             {
-                if (@is != null)
+                if (ins != null)
                 {
                     try
                     {
-                        @is.Close();
+                        ins.Close();
                     }
                     catch (IOException)
                     {
@@ -91,12 +91,10 @@ namespace test.dicomcs.data
         {
 
             string str_tag;
-            DcmElement tag;
 
             output.Write(fileName);
-            foreach (DcmElement dse in tags)
+            foreach (DcmElement tag in tags)
             {
-                tag = dse;
                 // A missing element still writes an empty field, keeping every row at six columns.
                 str_tag = tag != null ? tag.GetString(Encoding.Unicode) : "";
                 output.Write("," + str_tag);
