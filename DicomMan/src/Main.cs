@@ -158,14 +158,13 @@ namespace DicomMan
         public void LoadDICOM(FileInfo file) 
         {
             DataTable dt = new DataTable();
-            string errTagSQ = string.Empty;
+            string errTagMeta = string.Empty;
             string errTagData = string.Empty;
             string errTagIns = string.Empty;
             string currErrTag = string.Empty;
 
             int currentLine = 0;
             int errorLine = 0;
-            org.dicomcs.data.DcmElement elm1 = null;
             
             try
             {
@@ -214,10 +213,8 @@ namespace DicomMan
                     dcValue.ColumnName = "Value";
                     dt.Columns.Add(dcValue);
 
-                    org.dicomcs.data.DcmElement currTag;
-                    foreach (object obj in m_dataSet.GetFileMetaInfo())
+                    foreach (org.dicomcs.data.DcmElement currTag in m_dataSet.GetFileMetaInfo())
                     {
-                        currTag = (org.dicomcs.data.DcmElement)obj;
                         if (currTag is SQElement) // Sequence
                         {
                             displaySQElement(currTag, dt, 1);
@@ -228,9 +225,8 @@ namespace DicomMan
                         }
                         else
                         {
-                            errTagSQ = displayElement(currTag, dt, ref currErrTag, 0);
+                            errTagMeta = displayElement(currTag, dt, ref currErrTag, 0);
                         }
-                        elm1 = currTag;
                         currentLine++;
                         if (currErrTag.ToLower().Contains(errTagIns.ToLower()))
                             errorLine = currentLine;
@@ -244,9 +240,8 @@ namespace DicomMan
                         }
                     }   
 
-                    foreach (object obj in m_dataSet)
+                    foreach (org.dicomcs.data.DcmElement currTag in m_dataSet)
                     {
-                        currTag = (org.dicomcs.data.DcmElement)obj;
                         if (currTag is SQElement)
                         {
                             displaySQElement(currTag, dt,1);
@@ -257,7 +252,6 @@ namespace DicomMan
                         {
                             errTagData = displayElement(currTag, dt, ref currErrTag, 0);
                         }
-                        elm1 = currTag;
                         currentLine++;
                         // This is a case-insensitive containment test because the row's Tag text
                         // carries the indent prefix and is upper-cased.
@@ -278,8 +272,8 @@ namespace DicomMan
                     dataGridView1.Columns[2].SortMode = DataGridViewColumnSortMode.NotSortable;
                     dataGridView1.Columns[3].SortMode = DataGridViewColumnSortMode.NotSortable;
 
-                    if (errTagSQ != string.Empty)
-                        diaplayCurruptedTagMessage(errTagSQ,currentLine);
+                    if (errTagMeta != string.Empty)
+                        diaplayCurruptedTagMessage(errTagMeta,currentLine);
                     if (errTagData != string.Empty)
                         diaplayCurruptedTagMessage(errTagData, currentLine);
                     if (errTagIns != string.Empty)
@@ -587,88 +581,88 @@ namespace DicomMan
                     saveToolStripButton.Enabled = true;
                     saveAsText.Enabled = true;
                     saveToolStripMenuItem.Enabled = true;
-                    string temp = currDR["Tag"].ToString();
-                    string temp1 = currDR["Type"].ToString();
-                    string temp2 = currDR["Value"].ToString();
+                    string tag = currDR["Tag"].ToString();
+                    string vr = currDR["Type"].ToString();
+                    string value = currDR["Value"].ToString();
                     // Hashtable.Add throws on a duplicate key, so any earlier edit of the same tag
                     // is removed first. The last value entered wins.
-                    if (m_updatedTagsList[temp] != null)
-                        m_updatedTagsList.Remove(temp);
-                    m_updatedTagsList.Add(temp, temp2);
-                    DcmElement currDCMElement = (org.dicomcs.data.DcmElement)m_tagToDCMElement[temp.ToLower().Trim()];
+                    if (m_updatedTagsList[tag] != null)
+                        m_updatedTagsList.Remove(tag);
+                    m_updatedTagsList.Add(tag, value);
+                    DcmElement currDCMElement = (org.dicomcs.data.DcmElement)m_tagToDCMElement[tag.ToLower().Trim()];
                     if (currDCMElement != null)
                     {
                         // The switch is on the Type column. A VR not listed here, such as SQ, is
                         // recorded in m_updatedTagsList but never written into the dataset.
-                        switch (temp1)
+                        switch (vr)
                         {
                             case "AS":
-                                m_dataSet.PutAS(currDCMElement.tag(), temp2);
+                                m_dataSet.PutAS(currDCMElement.tag(), value);
                                 break;
                             case "AE":
-                                m_dataSet.PutAE(currDCMElement.tag(), temp2);
+                                m_dataSet.PutAE(currDCMElement.tag(), value);
                                 break;
                             case "AT":
-                                m_dataSet.PutAT(currDCMElement.tag(), temp2);
+                                m_dataSet.PutAT(currDCMElement.tag(), value);
                                 break;
                             case "CS":
-                                m_dataSet.PutCS(currDCMElement.tag(), temp2);
+                                m_dataSet.PutCS(currDCMElement.tag(), value);
                                 break;
                             case "DA":
-                                m_dataSet.PutDA(currDCMElement.tag(), temp2);
+                                m_dataSet.PutDA(currDCMElement.tag(), value);
                                 break;
                             case "DS":
-                                m_dataSet.PutDS(currDCMElement.tag(), temp2);
+                                m_dataSet.PutDS(currDCMElement.tag(), value);
                                 break;
                             case "DT":
-                                m_dataSet.PutDT(currDCMElement.tag(), temp2);
+                                m_dataSet.PutDT(currDCMElement.tag(), value);
                                 break;
                             case "FD":
-                                m_dataSet.PutFD(currDCMElement.tag(), temp2);
+                                m_dataSet.PutFD(currDCMElement.tag(), value);
                                 break;
                             case "FL":
-                                m_dataSet.PutFL(currDCMElement.tag(), temp2);
+                                m_dataSet.PutFL(currDCMElement.tag(), value);
                                 break;
                             case "IS":
-                                m_dataSet.PutIS(currDCMElement.tag(), temp2);
+                                m_dataSet.PutIS(currDCMElement.tag(), value);
                                 break;
                             case "LO":
-                                m_dataSet.PutLO(currDCMElement.tag(), temp2);
+                                m_dataSet.PutLO(currDCMElement.tag(), value);
                                 break;
                             case "LT":
-                                m_dataSet.PutLT(currDCMElement.tag(), temp2);
+                                m_dataSet.PutLT(currDCMElement.tag(), value);
                                 break;
                             case "PN":
-                                m_dataSet.PutPN(currDCMElement.tag(), temp2);
+                                m_dataSet.PutPN(currDCMElement.tag(), value);
                                 break;
                             case "SH":
-                                m_dataSet.PutSH(currDCMElement.tag(), temp2);
+                                m_dataSet.PutSH(currDCMElement.tag(), value);
                                 break;
                             case "SL":
-                                m_dataSet.PutSL(currDCMElement.tag(), temp2);
+                                m_dataSet.PutSL(currDCMElement.tag(), value);
                                 break;
                             case "SS":
-                                m_dataSet.PutSS(currDCMElement.tag(), temp2);
+                                m_dataSet.PutSS(currDCMElement.tag(), value);
                                 break;
                             case "ST":
-                                m_dataSet.PutST(currDCMElement.tag(), temp2);
+                                m_dataSet.PutST(currDCMElement.tag(), value);
                                 break;
                             case "TM":
-                                m_dataSet.PutTM(currDCMElement.tag(), temp2);
+                                m_dataSet.PutTM(currDCMElement.tag(), value);
                                 break;
                             case "UI":
-                                m_dataSet.PutUI(currDCMElement.tag(), temp2);
+                                m_dataSet.PutUI(currDCMElement.tag(), value);
                                 break;
                             case "US":
-                                m_dataSet.PutUS(currDCMElement.tag(), temp2);
+                                m_dataSet.PutUS(currDCMElement.tag(), value);
                                 break;
                             case "UT":
-                                m_dataSet.PutUT(currDCMElement.tag(), temp2);
+                                m_dataSet.PutUT(currDCMElement.tag(), value);
                                 break;
                         }
                     }
                     else
-                        MessageBox.Show("No such tag : " + temp, "DICOM tag update", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show("No such tag : " + tag, "DICOM tag update", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception)
@@ -679,10 +673,8 @@ namespace DicomMan
 
         public string getTagValue(org.dicomcs.data.DcmElement elm)
         {
-            string tagValue = string.Empty;
             ByteBuffer buf = elm.GetByteBuffer();
-            tagValue = StringUtils.PromptValue(elm.vr(), buf, 64);
-            return tagValue;
+            return StringUtils.PromptValue(elm.vr(), buf, 64);
         }
 
         private Stream openOutputStream(FileInfo file) 
@@ -742,11 +734,11 @@ namespace DicomMan
             string backupPath = Application.StartupPath;
             // The backup folder sits at the root of the drive the program runs from. For a program
             // in C:\Apps\DicomMan it is C:\Backup\DICOMMan\.
-            string tempFile = Path.GetPathRoot(backupPath) + "Backup\\DICOMMan\\";
+            string backupFolder = Path.GetPathRoot(backupPath) + "Backup\\DICOMMan\\";
             // "hh" is the 12-hour clock, so a save at 15:15:02 of scan.dcm gives scan_031502_.dcm.
             // Two saves in the same second, or twelve hours apart to the second, produce the same
             // name, and File.Copy then throws.
-            string backFileName = tempFile + Path.GetFileNameWithoutExtension(m_fileName) + DateTime.Now.ToString("_hhmmss_") + ".dcm";
+            string backFileName = backupFolder + Path.GetFileNameWithoutExtension(m_fileName) + DateTime.Now.ToString("_hhmmss_") + ".dcm";
             if (m_dataSet != null)
             {
                 try
@@ -754,8 +746,8 @@ namespace DicomMan
                     DialogResult dlgRes = MessageBox.Show("Are you sure you want save DICOM file ?", "Question", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     if (dlgRes == DialogResult.Yes)
                     {
-                        if (!Directory.Exists(tempFile))
-                            Directory.CreateDirectory(tempFile);
+                        if (!Directory.Exists(backupFolder))
+                            Directory.CreateDirectory(backupFolder);
                         if (File.Exists(m_fileName + ".bak"))
                             File.Delete(m_fileName + ".bak");
                         // Both copies are made before storeToFile opens the original with
@@ -796,17 +788,16 @@ namespace DicomMan
             string file = Path.GetDirectoryName(Application.ExecutablePath);
             int[] leng = new int[4];
             string[] format = new string[4];
-            // Sequence items in the report are numbered from 101. temp holds the number of the
-            // current sequence and temp1 the one before it, starting at 100.
+            // Sequence items in the report are numbered from 101. seqItem holds the number of the
+            // current sequence and prevSeqItem the one before it, starting at 100.
             int seqIndex = 101;
             string value = string.Empty;
             string[] values = new string[0];
-            string temp = string.Empty;
-            string temp1 = string.Empty;
+            string seqItem = string.Empty;
+            string prevSeqItem = string.Empty;
             string tag = string.Empty;
-            int tempIndex = 0;
-            int newIndex = 0;
-            int temp3 = 0;
+            int seqDepth = 0;
+            int depth = 0;
 
             file += "\\DICOMText\\";
             Directory.CreateDirectory(file);
@@ -878,30 +869,29 @@ namespace DicomMan
                     }
                     // Nesting depth is the position of the last ">" in the trimmed tag. A sequence
                     // deeper than the previous one is labelled as an item of that sequence.
-                    newIndex = tag.Trim().LastIndexOf(">");
-                    if (temp1 == string.Empty)
+                    depth = tag.Trim().LastIndexOf(">");
+                    if (prevSeqItem == string.Empty)
                     {
-                        temp3 = seqIndex - 1;
-                        temp1 = temp3.ToString();
+                        prevSeqItem = (seqIndex - 1).ToString();
                     }
                     if (row.Cells[2].Value!=null && row.Cells[2].Value.ToString().Equals("SQ"))
                     {
                         tw.WriteLine("=========================================================");
-                        if(temp == string.Empty || newIndex < tempIndex)
+                        if(seqItem == string.Empty || depth < seqDepth)
                             tw.WriteLine(string.Format("<Sequence: Item {0} {1}>", seqIndex.ToString(), row.Cells[0].Value.ToString().Replace(">","")));
                         else
-                            tw.WriteLine(string.Format("<Sequence: Item {0} of Item {1} {2} >", seqIndex.ToString(), (newIndex > tempIndex) ? temp1 : temp, row.Cells[0].Value.ToString().Replace(">", "")));
+                            tw.WriteLine(string.Format("<Sequence: Item {0} of Item {1} {2} >", seqIndex.ToString(), (depth > seqDepth) ? prevSeqItem : seqItem, row.Cells[0].Value.ToString().Replace(">", "")));
                         tw.WriteLine("=========================================================\n");
-                        temp1 = temp;
-                        temp = seqIndex.ToString();
-                        tempIndex = tag.Trim().LastIndexOf(">");
+                        prevSeqItem = seqItem;
+                        seqItem = seqIndex.ToString();
+                        seqDepth = tag.Trim().LastIndexOf(">");
                         seqIndex++;
                     }
                     // A tag without ">" is top level, so the parent-sequence tracking is reset.
                     if(tag != null &&!tag.Contains(">"))
                     {
-                        temp = string.Empty;
-                        tempIndex = 0;
+                        seqItem = string.Empty;
+                        seqDepth = 0;
                     }
                 }
             }
